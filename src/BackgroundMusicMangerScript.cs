@@ -41,9 +41,9 @@ public class BackgroundMusicMangerScript : MonoBehaviour {
 
 		if (measure.chord == Chords.DoFinal) {
 			//if it is the final song, because it has so many dos, we need to keep it a little longer playing
-			audioSource.SetScheduledEndTime (AudioSettings.dspTime + MEASURE_TIME * 2);
+			audioSource.SetScheduledEndTime (AudioSettings.dspTime + MEASURE_TIME * 2 / 1000);
 		} else {
-			audioSource.SetScheduledEndTime (AudioSettings.dspTime + MEASURE_TIME);
+			audioSource.SetScheduledEndTime (AudioSettings.dspTime + MEASURE_TIME / 1000);
 		}
 	}
 

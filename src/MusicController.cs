@@ -57,9 +57,9 @@ public class MusicController : MonoBehaviour {
 	}
 	public void playNarration(){
 		
-		// Stops the effect source only; narration plays on narrationSource and keeps whatever clip
-		// is assigned there.
+		// Stops the effect source only; narration plays on narrationSource.
 		this.audioSource.Stop ();
+		this.narrationSource.clip = narration;
 		this.narrationSource.Play ();
 	}
 

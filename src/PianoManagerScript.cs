@@ -54,7 +54,7 @@ public class PianoManagerScript : MonoBehaviour
 		// Throws KeyNotFoundException if no clip is assigned for this note.
 		audioSource.clip = AudioNotesDictionary [measure.note];
 		audioSource.Play ();
-		// dspTime is in seconds, so 2000 here means seconds, not milliseconds.
-		audioSource.SetScheduledEndTime (AudioSettings.dspTime + MEASURE_TIME);
+		// dspTime is in seconds, MEASURE_TIME in milliseconds.
+		audioSource.SetScheduledEndTime (AudioSettings.dspTime + MEASURE_TIME / 1000);
 	}
 }

@@ -51,8 +51,12 @@ public class SceneTests
 			measures.Add (note.name + " " + this.source (this.scene.background).clip.name);
 			this.run (2, press (this.lit ()));
 		}
+		// the closing measure's note ends after one measure, its chord after two
+		Assert.False (this.source (this.scene.piano).isPlaying);
+		Assert.True (this.source (this.scene.background).isPlaying);
 		Assert.False (this.scene.gui.finalPanel.activeSelf);
 		this.run (1.5f);
+		Assert.False (this.source (this.scene.background).isPlaying);
 		Assert.True (this.scene.gui.finalPanel.activeSelf);
 		Assert.Equal ("", this.lit ());
 		return measures;
@@ -73,10 +77,12 @@ public class SceneTests
 	}
 
 	[Fact]
-	public void introShowsItsPanel () {
+	public void introShowsItsPanelAndPlaysTheNarration () {
 		this.scene.game.startIntro ();
 		Assert.False (this.scene.gui.mainPanel.activeSelf);
 		Assert.True (this.scene.gui.introPanel.activeSelf);
+		Assert.True (this.scene.music.narrationSource.isPlaying);
+		Assert.Equal ("narration", this.scene.music.narrationSource.clip.name);
 	}
 
 	[Fact]
@@ -85,10 +91,10 @@ public class SceneTests
 		this.scene.game.startMusic ();
 		Assert.False (this.scene.gui.introPanel.activeSelf);
 		int measure = 0;
-		// missed, right, wrong, then right
-		this.round (key => ++measure == 1 ? null : measure == 3 ? (key == "a" ? "s" : "a") : key);
-		Assert.Equal ("Correct 4  Fails 2", this.scene.gui.finalText.text);
-		Assert.Equal ("win", this.source (this.scene.music).clip.name);
+		// missed, right, wrong, missed, then right
+		this.round (key => ++measure == 1 || measure == 4 ? null : measure == 3 ? (key == "a" ? "s" : "a") : key);
+		Assert.Equal ("Correct 3  Fails 3", this.scene.gui.finalText.text);
+		Assert.Equal ("lose", this.source (this.scene.music).clip.name);
 	}
 
 	[Fact]

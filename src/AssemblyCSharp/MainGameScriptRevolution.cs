@@ -158,9 +158,8 @@ namespace AssemblyCSharp
 						print ("player failed " + this.timesFailedInSong + " times");
 					}
 					playNextMeasure ();
-					// lastNoteFailed is not reset per measure, so after one wrong press later
-					// missed measures are not counted.
 					this.lastNoteIsOk = false;
+					this.lastNoteFailed = false;
 					
 
 				} else {
