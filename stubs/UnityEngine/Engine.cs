@@ -62,8 +62,8 @@ namespace UnityEngine
 
 		// messages go by method name, private methods included
 		private static void send (string message) {
-			foreach (GameObject gameObject in objects.ToList ()) {
-				foreach (Component component in gameObject.components.ToList ()) {
+			foreach (GameObject gameObject in objects) {
+				foreach (Component component in gameObject.components) {
 					MethodInfo method = component.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
 					method?.Invoke (component, BindingFlags.DoNotWrapExceptions, null, null, null);
 				}
