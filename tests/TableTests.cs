@@ -20,7 +20,7 @@ public class TableTests
 
 	[Fact]
 	public void chordTableGivesEachChordWithItsNotes () {
-		Dictionary<Chords, Chord> table = this.chords ("Do Mayor,Do-Mi-Sol\r\nla menor,La-Do-Mi");
+		Dictionary<Chords, Chord> table = this.chords ("Do Mayor,Do-Mi-Sol\r\nla menor,La-Do-Mi\r\n");
 		Assert.Equal (new[] { Chords.DoM, Chords.Lam }, table.Keys);
 		Assert.Equal (new[] { Notes.Do, Notes.Mi, Notes.Sol }, table[Chords.DoM].notes);
 		Assert.Equal (new[] { Notes.La, Notes.Do, Notes.Mi }, table[Chords.Lam].notes);

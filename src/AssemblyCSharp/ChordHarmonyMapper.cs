@@ -44,12 +44,14 @@ namespace AssemblyCSharp
 			Dictionary<Chords, Chord> finalDictionary = new Dictionary<Chords, Chord> ();
 			String[] lines = csvFile.text.Split (this.lineSeperater);
 			int lineIndex = 0;
-			// Every line after the header is parsed, so a trailing empty line raises an exception,
-			// since the empty name matches no chord.
 			foreach(String rawCsvDataLine in lines){
 				//skipping headers
 				if(this.hasRowHeader && lineIndex == 0){
 					lineIndex ++;
+					continue;
+				}
+				//skipping blank lines, like the one after a final newline
+				if(String.IsNullOrWhiteSpace (rawCsvDataLine)){
 					continue;
 				}
 				string[] ary = rawCsvDataLine.Split (this.fieldSeperator);
