@@ -29,7 +29,8 @@ namespace AssemblyCSharp
             notes.Add(note3);
             notes.Add(note4);
 
-            tutorial1 = new Melody(notes);
+            // a Melody holds measures: one per note
+            tutorial1 = new Melody(notes.ConvertAll(note => new Measure { note = note.NoteOfNotes }));
            
         }
     }
