@@ -77,7 +77,7 @@ namespace AssemblyCSharp
 		private void generateChords ()
 		{
 			Chord chord;
-			chord = new Chord(Chords.DoM, new List<Notes>() { Notes.Do, Notes.Mi, Notes.Fa }.ToArray());
+			chord = new Chord(Chords.DoM, new List<Notes>() { Notes.Do, Notes.Mi, Notes.Sol }.ToArray());
 			chords.Add (Chords.DoM, chord);
 			chord = new Chord(Chords.SolM, new List<Notes>() { Notes.Sol, Notes.Si, Notes.Re }.ToArray());
 			chords.Add (Chords.SolM, chord);
