@@ -57,8 +57,8 @@ namespace AssemblyCSharp
 			string[] lines = csvFile.text.Split (this.lineSeperater);
 			int lineIndex = 0;
 			// Lines after the third are split but ignored by the switch.
-			foreach(string columnElements in lines){
-				List<string> dataRow = new List<string>(columnElements.Split (this.fieldSeperator));
+			foreach(string rawCsvDataLine in lines){
+				List<string> dataRow = new List<string>(rawCsvDataLine.Split (this.fieldSeperator));
 				//we don't want the user name, so we'll remove it
 				if(this.hasHeader){
 					// Despite the flag name, this drops the first column of every line, not a

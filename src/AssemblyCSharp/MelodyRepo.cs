@@ -17,8 +17,6 @@ namespace AssemblyCSharp
 
         public void createTutorial1()
         {
-            // The note arguments aren't shown: only the second value differs, 0 to 3, with the
-            // others fixed.
             Note note1 = new Note(Notes.Do, 0, 0, 8);
             Note note2 = new Note(Notes.Do, 1, 0, 8);
             Note note3 = new Note(Notes.Do, 2, 0, 8);
