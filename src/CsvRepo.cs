@@ -44,6 +44,6 @@ public class CsvRepo : MonoBehaviour
 	private Chord buildFinalChord(){
 		// Do, Mi, Sol for the closing chord, which is built in code rather than read from the
 		// table.
-		return new Chord(Chords.DoFinal, new List<Notes>{Notes.Do, Notes.Mi, Notes.Sol}.ToArray());
+		return new Chord(Chords.DoFinal, new Notes[] { Notes.Do, Notes.Mi, Notes.Sol });
 	}
 }

@@ -54,11 +54,7 @@ namespace AssemblyCSharp
 				if(String.IsNullOrWhiteSpace (rawCsvDataLine)){
 					continue;
 				}
-				string[] ary = rawCsvDataLine.Split (this.fieldSeperator);
-				List<string> dataRow = new List<string> ();
-				foreach(string columnElement in ary){
-					dataRow.Add(columnElement);
-				}
+				List<string> dataRow = new List<string> (rawCsvDataLine.Split (this.fieldSeperator));
 
 				Chord chordDto = this.buildChordFromListOfAttributes (dataRow);
 				if (chordDto != null) {

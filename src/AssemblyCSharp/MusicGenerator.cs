@@ -77,20 +77,20 @@ namespace AssemblyCSharp
 		private void generateChords ()
 		{
 			Chord chord;
-			chord = new Chord(Chords.DoM, new List<Notes>() { Notes.Do, Notes.Mi, Notes.Sol }.ToArray());
+			chord = new Chord(Chords.DoM, new Notes[] { Notes.Do, Notes.Mi, Notes.Sol });
 			chords.Add (Chords.DoM, chord);
-			chord = new Chord(Chords.SolM, new List<Notes>() { Notes.Sol, Notes.Si, Notes.Re }.ToArray());
+			chord = new Chord(Chords.SolM, new Notes[] { Notes.Sol, Notes.Si, Notes.Re });
 			chords.Add (Chords.SolM, chord);
 
-			chord = new Chord(Chords.Rem, new List<Notes>() { Notes.Re, Notes.Fa, Notes.La }.ToArray());
+			chord = new Chord(Chords.Rem, new Notes[] { Notes.Re, Notes.Fa, Notes.La });
 			chords.Add (Chords.Rem, chord);
-			chord = new Chord(Chords.Mim, new List<Notes>() { Notes.Mi, Notes.Sol, Notes.Si }.ToArray());
+			chord = new Chord(Chords.Mim, new Notes[] { Notes.Mi, Notes.Sol, Notes.Si });
 			chords.Add (Chords.Mim, chord);
-			chord = new Chord(Chords.FaM, new List<Notes>() { Notes.Fa, Notes.La, Notes.Do }.ToArray());
+			chord = new Chord(Chords.FaM, new Notes[] { Notes.Fa, Notes.La, Notes.Do });
 			chords.Add (Chords.FaM, chord);
-			chord = new Chord(Chords.Lam, new List<Notes>() { Notes.La, Notes.Do, Notes.Mi }.ToArray());
+			chord = new Chord(Chords.Lam, new Notes[] { Notes.La, Notes.Do, Notes.Mi });
 			chords.Add (Chords.Lam, chord);
-			finalChord = new Chord(Chords.DoFinal, new List<Notes>() { Notes.Do, Notes.Mi, Notes.Sol }.ToArray());
+			finalChord = new Chord(Chords.DoFinal, new Notes[] { Notes.Do, Notes.Mi, Notes.Sol });
 		}
 		/// <summary>
 		/// Level 6 adds only Si over level 5's notes and keeps the same six chords.
@@ -103,7 +103,7 @@ namespace AssemblyCSharp
 			List<Notes> lvl1Notes = new List<Notes> () {
 				Notes.Do, Notes.Sol
 			};
-			Level lvl1 = new Level (lvl1Chords.ToList (), lvl1Notes.ToArray ());
+			Level lvl1 = new Level (lvl1Chords, lvl1Notes.ToArray ());
 			levels.Add (1, lvl1);
 			List<Chord> lvl2Chords = new List<Chord> () {
 				chords[Chords.DoM], chords[Chords.SolM], chords[Chords.FaM]
@@ -111,7 +111,7 @@ namespace AssemblyCSharp
 			List<Notes> lvl2Notes = new List<Notes> () {
 				Notes.Do, Notes.Sol, Notes.Fa
 			};
-			Level lvl2 = new Level (lvl2Chords.ToList (), lvl2Notes.ToArray ());
+			Level lvl2 = new Level (lvl2Chords, lvl2Notes.ToArray ());
 			levels.Add (2, lvl2);
 
 			List<Chord> lvl3Chords = new List<Chord> () {
@@ -120,7 +120,7 @@ namespace AssemblyCSharp
 			List<Notes> lvl3Notes = new List<Notes> () {
 				Notes.Do, Notes.Sol, Notes.Fa, Notes.La
 			};
-			Level lvl3 = new Level (lvl3Chords.ToList (), lvl3Notes.ToArray ());
+			Level lvl3 = new Level (lvl3Chords, lvl3Notes.ToArray ());
 			levels.Add (3, lvl3);
 
 			List<Chord> lvl4Chords = new List<Chord> () {
@@ -129,7 +129,7 @@ namespace AssemblyCSharp
 			List<Notes> lvl4Notes = new List<Notes> () {
 				Notes.Do, Notes.Sol, Notes.Fa, Notes.La, Notes.Re
 			};
-			Level lvl4 = new Level (lvl4Chords.ToList (), lvl4Notes.ToArray ());
+			Level lvl4 = new Level (lvl4Chords, lvl4Notes.ToArray ());
 			levels.Add (4, lvl4);
 
 			List<Chord> lvl5Chords = new List<Chord> () {
@@ -138,7 +138,7 @@ namespace AssemblyCSharp
 			List<Notes> lvl5Notes = new List<Notes> () {
 				Notes.Do, Notes.Sol, Notes.Fa, Notes.La, Notes.Re, Notes.Mi
 			};
-			Level lvl5 = new Level (lvl5Chords.ToList (), lvl5Notes.ToArray ());
+			Level lvl5 = new Level (lvl5Chords, lvl5Notes.ToArray ());
 			levels.Add (5, lvl5);
 
 			List<Chord> lvl6Chords = new List<Chord> () {
@@ -147,7 +147,7 @@ namespace AssemblyCSharp
 			List<Notes> lvl6Notes = new List<Notes> () {
 				Notes.Do, Notes.Sol, Notes.Fa, Notes.La, Notes.Re, Notes.Mi, Notes.Si
 			};
-			Level lvl6 = new Level (lvl6Chords.ToList (), lvl6Notes.ToArray ());
+			Level lvl6 = new Level (lvl6Chords, lvl6Notes.ToArray ());
 			levels.Add (6, lvl6);
 		}
 		/// <summary>
